@@ -1,6 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// One quatrain entry; it stores a zero-based index and signals the library controller through its
+/// statics.
+/// </summary>
 public class RobaieeListItem : MonoBehaviour
 {
     [Header("RTLTexts")]
@@ -11,6 +15,7 @@ public class RobaieeListItem : MonoBehaviour
     void Start()
     {
         button = GetComponent<Button>();
+        // Listeners are cleared first so the click handler is attached exactly once.
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(onclick);
 
@@ -23,6 +28,7 @@ public class RobaieeListItem : MonoBehaviour
     public void setText(int robaieeNumber)
     {
         // setText must run before a click, since _index stays 0 until then.
+        // Displayed numbers start at 1; the index kept for loading starts at 0.
         _index = robaieeNumber - 1;
         number.text =  "رباعی شماره "+robaieeNumber;
     }
