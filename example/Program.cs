@@ -150,6 +150,7 @@ public static class Program
     {
         var c = Make<GhazaliatUIControler>("GhazaliatUIControler", null);
         var ui = c.gameObject;
+        c.audioServer = Environment.GetEnvironmentVariable("AUDIO_SERVER") ?? c.audioServer;
         c.sceneManagerAnimator = Make<Animator>("sceneManagerAnimator", ui);
         c.navazande = Make("navazande", ui);
         c.naghal = Make("naghal", ui);

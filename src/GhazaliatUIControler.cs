@@ -37,6 +37,8 @@ public class GhazaliatUIControler : MonoBehaviour
     public Text ghazalText;
     public Text btnTafsirText;
     public Text darsadText;
+    [Header("Recitation Server")]
+    public string audioServer = "https://audio.example";
     /// <summary>
     /// Set by a list item and consumed once in Update, which then opens the poem selected in
     /// GHAZAL_INDEX.
@@ -244,15 +246,15 @@ public class GhazaliatUIControler : MonoBehaviour
     {
         if ((ghazalIndex + 1) >= 1 && (ghazalIndex + 1) < 10)
         {
-            return "https://audio.example/app/Hafez/Hafez%20-%2000" + (ghazalIndex + 1) + ".mp3"; ;
+            return audioServer + "/app/Hafez/Hafez%20-%2000" + (ghazalIndex + 1) + ".mp3"; ;
         }
         else if ((ghazalIndex + 1) >= 10 && (ghazalIndex + 1) < 100)
         {
-            return "https://audio.example/app/Hafez/Hafez%20-%200" + (ghazalIndex + 1) + ".mp3";
+            return audioServer + "/app/Hafez/Hafez%20-%200" + (ghazalIndex + 1) + ".mp3";
         }
         else
         {
-            return "https://audio.example/app/Hafez/Hafez%20-%20" + (ghazalIndex + 1) + ".mp3";
+            return audioServer + "/app/Hafez/Hafez%20-%20" + (ghazalIndex + 1) + ".mp3";
         }
     }
 
