@@ -34,6 +34,8 @@ static class Game
 
     public static GameObject Find(string name) => Engine.Visible().FirstOrDefault(o => o.name == name);
 
+    public static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
     public static T Find<T>() => Engine.Visible().Select(o => o.GetComponent<T>()).First(c => c != null);
 
     public static string[] Data(string file, char separator) =>

@@ -1,10 +1,7 @@
 using System.Linq;
-using UnityEngine.UI;
 
 public class GhazaliatTests
 {
-    static string Text(string name) => Game.Find(name).GetComponent<Text>().text;
-
     [Fact]
     public void AGhazalOpensFromTheListAndTurnsToItsInterpretation()
     {
@@ -17,16 +14,16 @@ public class GhazaliatTests
         Assert.Equal(495, list.Count(l => l == "[GhazalListItem]"));
         Assert.Contains("number: 495", list);
         Game.Run("click 3", "wait 2");
-        Assert.Equal("غزل شماره 3", Text("headerText"));
-        Assert.Equal(Game.Data("ghazalha.txt", '#')[2], Text("ghazalText"));
+        Assert.Equal("غزل شماره 3", Game.Text("headerText"));
+        Assert.Equal(Game.Data("ghazalha.txt", '#')[2], Game.Text("ghazalText"));
         Assert.NotNull(Game.Find("playMode"));
         Game.Run("click btnTafsir", "wait 2");
-        Assert.Equal("تفسیر غزل شماره 3", Text("headerText"));
-        Assert.Equal(Game.Data("tafsirha.txt", '*')[2], Text("ghazalText"));
-        Assert.Equal("متن غزل", Text("btnTafsirText"));
+        Assert.Equal("تفسیر غزل شماره 3", Game.Text("headerText"));
+        Assert.Equal(Game.Data("tafsirha.txt", '*')[2], Game.Text("ghazalText"));
+        Assert.Equal("متن غزل", Game.Text("btnTafsirText"));
         Game.Run("click btnTafsir", "wait 2");
-        Assert.Equal("غزل شماره 3", Text("headerText"));
-        Assert.Equal(Game.Data("ghazalha.txt", '#')[2], Text("ghazalText"));
+        Assert.Equal("غزل شماره 3", Game.Text("headerText"));
+        Assert.Equal(Game.Data("ghazalha.txt", '#')[2], Game.Text("ghazalText"));
     }
 
     [Fact]
@@ -35,9 +32,9 @@ public class GhazaliatTests
         Game.NewRun();
         Game.Run("click btnGHazaliat", "wait 4", "click btnGhazaliat", "wait 2", "click 3", "wait 2", "click btnTafsir", "wait 2");
         Game.Run("click btnBack2", "wait 2");
-        Assert.Equal("غزل شماره 3", Text("headerText"));
+        Assert.Equal("غزل شماره 3", Game.Text("headerText"));
         Game.Run("escape", "wait 2");
-        Assert.Equal("لیست غزلیات", Text("headerText"));
+        Assert.Equal("لیست غزلیات", Game.Text("headerText"));
         Assert.NotNull(Game.Find("scroolOfPanelOfList"));
         Assert.Null(Game.Find("playMode"));
         Game.Run("click btnBack2", "wait 2");

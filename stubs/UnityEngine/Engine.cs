@@ -147,12 +147,14 @@ namespace UnityEngine
         /// <summary>Calls a script's method by name, public or private; nothing runs on a destroyed object.</summary>
         public static void Call(MonoBehaviour b, string method)
         {
-            var m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+            var m = Method(b, method);
             if (m != null && !b.gameObject.destroyed) Guard(() => m.Invoke(b, null));
         }
 
-        public static bool Has(MonoBehaviour b, string method) =>
-            b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null;
+        public static bool Has(MonoBehaviour b, string method) => Method(b, method) != null;
+
+        static MethodInfo Method(MonoBehaviour b, string method) =>
+            b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
 
         /// <summary>Prints what a script throws, and the game goes on.</summary>
         public static void Guard(Action action)
