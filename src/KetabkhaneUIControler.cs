@@ -43,6 +43,7 @@ public class KetabkhaneUIControler : MonoBehaviour
     /// skips a switch to the mode already current.
     /// </summary>
     public static int PAGE_MODE = 0;
+    Coroutine pageTurn;
     // Start is called before the first frame update
     void Start()
     {
@@ -122,7 +123,8 @@ public class KetabkhaneUIControler : MonoBehaviour
     /// <summary>
     /// Every branch fires the page-turn trigger and waits 1.4 s, so the content swaps while the
     /// page is covered. PAGE_MODE is set before the wait, so a second call during the turn already
-    /// sees the new mode.
+    /// sees the new mode; that call stops this turn, so its late steps don't show its page over the
+    /// new one.
     /// </summary>
     IEnumerator changeModeE(int mode)
     {
@@ -198,7 +200,8 @@ public class KetabkhaneUIControler : MonoBehaviour
             // pages.
             if (mode < 4)
             {
-                StartCoroutine(changeModeE(mode));
+                if (pageTurn != null) StopCoroutine(pageTurn);
+                pageTurn = StartCoroutine(changeModeE(mode));
             }
             else
             {

@@ -25,7 +25,7 @@ namespace UnityEngine
         static bool escapeNext, loading;
         static readonly List<Routine> routines = new List<Routine>();
 
-        class Routine
+        class Routine : Coroutine
         {
             public MonoBehaviour owner;
             public IEnumerator steps;
@@ -96,12 +96,15 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator steps)
         {
             var r = new Routine { owner = owner, steps = steps };
             routines.Add(r);
             Step(r);
+            return r;
         }
+
+        internal static void StopCoroutine(Coroutine routine) => routines.Remove(routine as Routine);
 
         static bool Ready(Routine r) => r.steps.Current switch
         {
@@ -177,6 +180,9 @@ namespace UnityEngine
             ? o.transform.children.ToList().SelectMany(c => Shown(c.gameObject)).Prepend(o)
             : Enumerable.Empty<GameObject>();
     }
+
+    /// <summary>A running coroutine, as StartCoroutine hands it out.</summary>
+    public class Coroutine { }
 
     public class WaitForSeconds
     {

@@ -85,7 +85,9 @@ namespace UnityEngine
         internal bool awoken, started, enabledNow;
 
         /// <summary>Runs the routine at once up to its first yield; the frame loop resumes it.</summary>
-        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
 
         public void Invoke(string methodName, float time) => StartCoroutine(InvokeLater(methodName, time));
 
