@@ -19,12 +19,11 @@ public class PopulateGrid : MonoBehaviour
     void Populate()
     {
         // A fixed count of 495 items, created once when the scene starts.
-        for (int index = 0; (index < 495); index = (index + 1))
+        for (int index = 0; index < 495; index++)
         {
-            GameObject go = Instantiate(prefab, contentTransform) as GameObject;
+            GameObject go = Instantiate(prefab, contentTransform);
 
-            GhazalListItem item = go.GetComponent<GhazalListItem>();
-            item.setText(index + 1);
+            go.GetComponent<GhazalListItem>().setText(index + 1);
         }
     }
 }
