@@ -19,11 +19,11 @@ public class GheteListItem : MonoBehaviour
 
 
 
-    public void setText(int robaieeNumber)
+    public void setText(int gheteNumber)
     {
         // setText must run before a click; number 1 maps to index 0.
-        _index = robaieeNumber - 1;
-        number.text =  "قطعه شماره "+robaieeNumber;
+        _index = gheteNumber - 1;
+        number.text =  "قطعه شماره "+gheteNumber;
     }
 
     public void onclick()
