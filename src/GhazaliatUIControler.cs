@@ -246,7 +246,7 @@ public class GhazaliatUIControler : MonoBehaviour
     {
         if ((ghazalIndex + 1) >= 1 && (ghazalIndex + 1) < 10)
         {
-            return audioServer + "/app/Hafez/Hafez%20-%2000" + (ghazalIndex + 1) + ".mp3"; ;
+            return audioServer + "/app/Hafez/Hafez%20-%2000" + (ghazalIndex + 1) + ".mp3";
         }
         else if ((ghazalIndex + 1) >= 10 && (ghazalIndex + 1) < 100)
         {
